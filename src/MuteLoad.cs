@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Applies the saved mute flags to the source named "Music" or "Sound".
+/// </summary>
+public class MuteLoad : MonoBehaviour
+{
+    public GameObject _muteImage;
+    public AudioSource _audioSouce;
+    public GameObject _audioSouceObject;
+    bool _clicked;
+
+    public void Start()
+    {
+
+
+        // The name of the source object decides which preference key is read.
+        if (_audioSouce.name == "Music" && PlayerPrefs.GetInt("MusicBool") == 1 )
+        {
+            _muteImage.SetActive(true);
+            _audioSouce.mute = true;
+        }
+
+        if (_audioSouce.name == "Sound" && PlayerPrefs.GetInt("SoundBool") == 1)
+        {
+            _muteImage.SetActive(true);
+            // Sound is silenced by deactivating its object, while music is muted instead.
+            _audioSouceObject.SetActive(false);
+        }
+
+        // The conversion gives whether _muteImage exists, not whether it is active.
+        _clicked = (bool)_muteImage; 
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RemoveAds : MonoBehaviour
+{   
+    private void Awake()
+    {
+        gameObject.SetActive(true);
+    }
+}
