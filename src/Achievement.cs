@@ -23,5 +23,11 @@ public abstract class Achievement : MonoBehaviour
     protected void SaveProgress()
     {
         PlayerPrefsHelper.SetAchievementProgress(_info._title, _info._progress);
+
+        // Earned and not claimed yet: the achievements menu offers its Claim (state 1).
+        if (_info._progress >= 1f && PlayerPrefs.GetInt("Achievement" + _info._title) == 0)
+        {
+            PlayerPrefs.SetInt("Achievement" + _info._title, 1);
+        }
     }
 }

@@ -7,13 +7,13 @@ using UnityEngine;
 public class PlaneSelector : MonoBehaviour
 {
 	[SerializeField] public GameObject[] _planes = null;
-	[SerializeField] public CameraPivotSelector _pivotSelector = null;
+	[SerializeField] public SmoothMove _pivotSelector = null;
 
 	private void Start()
 	{
 		var gameManager = FindObjectOfType<GameManager>();
 
 		_planes[gameManager.CurrentPlane].SetActive(true);
-		_pivotSelector.SetPivot(gameManager.CurrentPlane);
+		_pivotSelector.Pivot = gameManager.CurrentPlane;
 	}
 }

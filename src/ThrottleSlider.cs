@@ -4,7 +4,7 @@ using UnityEngine;
 /// Forwards the UI slider value straight to the aircraft throttle.
 /// </summary>
 public class ThrottleSlider : MonoBehaviour {
-    public GAircraft aircraft;
+    public Aircraft aircraft;
 
     public void OnValueChanged(float value)
     {
