@@ -7,7 +7,8 @@ public class ConditionCrash : MissionCondition
 {
 	public void Crash()
 	{
-        IsConditionMet = true;
+        // The achievement hears of the crash before the condition ends the mission and counts it.
         FindObjectOfType<CrasherAchievement>().OnCrash();
+        IsConditionMet = true;
 	}
 }

@@ -269,6 +269,7 @@ namespace UnityEngine
             Time.time = 0;
             Time.timeScale = 1;
             Input.acceleration = Vector3.zero;
+            Screen.sleepTimeout = SleepTimeout.SystemSetting;
             PlayerPrefs.Unload();
         }
     }

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -269,8 +268,9 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
+                // As in the engine: the exception is logged and the frame goes on.
+                Debug.LogError(e.InnerException);
+                return;
             }
             // A Start that returns IEnumerator runs as a coroutine.
             if (result is IEnumerator routine)
