@@ -60,12 +60,13 @@ public static class Program
         Engine.Run(1.5f);
         var gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
         var progress = gameManager.GetProgress();
-        Console.WriteLine("Screen shown: " + (winScreen.gameObject.activeSelf ? "win" : "none") + ", " + winScreen._title.text + ", prize " + winScreen._totalPrize.text);
+        bool won = winScreen.gameObject.activeSelf;
+        Console.WriteLine("Screen shown: " + (won ? "win" : "none") + ", " + winScreen._title.text + ", prize " + winScreen._totalPrize.text);
         Console.WriteLine("Gold: " + Gold.Format(gameManager.GetComponent<Gold>().Amount));
         Console.WriteLine("Stars: " + string.Join(" ", Enumerable.Range(0, 3).Select(s => progress.IsStarUnlocked(1, s) ? "*" : "-")));
         Console.WriteLine("Victories: " + gameManager.Victories);
         Engine.Quit();
-        return winScreen.gameObject.activeSelf ? 0 : 1;
+        return won ? 0 : 1;
     }
 
     /// <summary>
