@@ -40,15 +40,7 @@ public class AchievementTests : GameTest
         var recorder = Scenes.Add<DistanceRecorder>("Recorder");
 
         var holder = Scenes.Object("Achievements", null, false);
-        var achievements = new Achievement[]
-        {
-            holder.AddComponent<CampaignStarAchievement>(), holder.AddComponent<CargoAceAchievement>(),
-            holder.AddComponent<CombatAceAchievement>(), holder.AddComponent<CrasherAchievement>(),
-            holder.AddComponent<CuriousAchievement>(), holder.AddComponent<FlyerAchievement>(),
-            holder.AddComponent<HelicopterStarAchievement>(), holder.AddComponent<MissionStarAchievement>(),
-            holder.AddComponent<PlayerAchievement>(), holder.AddComponent<TrasportAceAchievement>(),
-            holder.AddComponent<WaypointAceAchievement>(), holder.AddComponent<CustomerAchievement>()
-        };
+        var achievements = Scenes.Achievements(holder);
         Scenes.Set(achievements[5], "_recorder", recorder);
         ((TrasportAceAchievement)achievements[9]).RescueMissions = new List<ConditionWaypoints> { waypoints };
         ((WaypointAceAchievement)achievements[10]).WaypointMissions = new List<ConditionWaypoints> { waypoints };

@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static int Building;
         static float _fixedTime;
 
-        public static int FrameCount { get; private set; }
+        internal static int FrameCount { get; private set; }
 
         /// <summary>
         /// What SceneManager.LoadScene(name) builds; scenes are not written, the host builds them.
@@ -28,7 +28,7 @@ namespace UnityEngine
         /// <summary>
         /// Builds objects as a scene load does: Awake and OnEnable run once all of them exist.
         /// </summary>
-        public static void Build(Action build)
+        internal static void Build(Action build)
         {
             Building++;
             try

@@ -351,9 +351,7 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => _children[index];
 
-        public Transform Find(string name) => _children.FirstOrDefault(c => c.name == name);
-
-        public Transform FindChild(string name) => Find(name);
+        public Transform FindChild(string name) => _children.FirstOrDefault(c => c.name == name);
 
         internal IEnumerable<Transform> Tree() => new[] { this }.Concat(_children.ToArray().SelectMany(c => c.Tree()));
 
@@ -373,13 +371,13 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
 
-        public Vector3 TransformPoint(Vector3 point)
+        internal Vector3 TransformPoint(Vector3 point)
         {
             var inParent = localPosition + localRotation * Vector3.Scale(localScale, point);
             return _parent == null ? inParent : _parent.TransformPoint(inParent);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 point)
+        internal Vector3 InverseTransformPoint(Vector3 point)
         {
             var inParent = _parent == null ? point : _parent.InverseTransformPoint(point);
             var v = Quaternion.Inverse(localRotation) * (inParent - localPosition);

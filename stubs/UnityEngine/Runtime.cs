@@ -195,14 +195,14 @@ namespace UnityEngine
     {
         public Vector3 velocity { get; set; }
         public bool useGravity { get; set; } = true;
-        public float mass { get; set; } = 1;
 
+        /// <summary>
+        /// With a mass of 1: a force or acceleration acts over one fixed step, an impulse or
+        /// velocity change at once.
+        /// </summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
-            float scale = mode == ForceMode.Force ? Time.fixedDeltaTime / mass
-                : mode == ForceMode.Acceleration ? Time.fixedDeltaTime
-                : mode == ForceMode.Impulse ? 1 / mass : 1;
-            velocity += force * scale;
+            velocity += force * (mode == ForceMode.Force || mode == ForceMode.Acceleration ? Time.fixedDeltaTime : 1);
         }
 
         internal void Step(float deltaTime)
@@ -216,7 +216,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
 
     public class BoxCollider : Collider
