@@ -122,10 +122,10 @@ namespace UnityEngine
         /// <summary>
         /// Runs frames until the given seconds of unscaled time have passed.
         /// </summary>
-        public static void Run(float seconds, float deltaTime = 0.02f)
+        public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds - 1e-4f; t += deltaTime)
-                Frame(deltaTime);
+            for (float t = 0; t < seconds - 1e-4f; t += 0.02f)
+                Frame();
         }
 
         static IEnumerable<MonoBehaviour> Behaviours() =>
