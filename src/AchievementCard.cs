@@ -47,8 +47,9 @@ public class AchievementCard : MonoBehaviour
     private void OnClick()
     {
         Debug.Log("werkt==============================================");
-        // This pays a fixed 1000 gold and ignores the achievement's own money value.
-        Gold.Add(1000);
+        // Pays the achievement's own money, as the item shows it, and reports the claim.
+        Gold.Add(AchievementMenuItem._info._money);
+        AnalyticEvents.AchievementClaimed(AchievementMenuItem._title.text);
         _button.interactable = false;
         _button.GetComponentInChildren<Text>().text = "Claimed";
         _button.GetComponentInChildren<Text>().fontSize = 45;

@@ -27,8 +27,7 @@ public class AchievementTrigger : MonoBehaviour
             
         
 
-            // State 1 means earned but not yet claimed. The analytics event fires on every run
-            // while the achievement stays in this state.
+            // State 1 means earned but not yet claimed.
             if (PlayerPrefs.GetInt("Achievement" + AchievementMenuItem[i]._title.text) == 1)
             {
                 AchievementMenuItem[i]._claimButton.GetComponentInChildren<Text>().text = "Claim";
@@ -36,18 +35,16 @@ public class AchievementTrigger : MonoBehaviour
 
                 AchievementMenuItem[i]._progress.value = 1f;
 
-                AnalyticEvents.AchievementClaimed(AchievementMenuItem[i]._title.text);
-
             }
 
-            // A missing key also reads as 0, so achievements never stored show as not earned.
+            // A missing key also reads as 0, so achievements never stored show as not earned; the
+            // bar keeps the progress that the item shows.
             if (PlayerPrefs.GetInt("Achievement" + AchievementMenuItem[i]._title.text) == 0)
             {
                 Debug.Log("Achievementtext FALSE : " + AchievementMenuItem[i]._title.text);
 
                 AchievementMenuItem[i]._claimButton.GetComponentInChildren<Text>().text = "Claim";
                 AchievementMenuItem[i]._claimButton.interactable = false;
-                AchievementMenuItem[i]._progress.value = 0f;
 
             }
 

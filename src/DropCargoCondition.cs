@@ -54,9 +54,9 @@ public class DropCargoCondition : MissionCondition
 		}
 		UpdateIndicator();
 
-		// Re-adds a landmark keyed by trigger.ID, not the count used in Start.
+		// Removes the delivered zone's landmark, keyed by the count used in Start.
 		if(Parent != null && Type==ConditionType.WIN)
-				Parent.AddLandMark("DropOff"+ _conditionID + "_" + trigger.ID, trigger.transform.position, MissionType.Drop);
+				Parent.RemoveLandMark("DropOff"+ _conditionID + "_" + (System.Array.IndexOf(_triggers, trigger) + 1));
 	}
 
 	private void UpdateIndicator()

@@ -24,8 +24,8 @@ public class MuteLoad : MonoBehaviour
         if (_audioSouce.name == "Sound" && PlayerPrefs.GetInt("SoundBool") == 1)
         {
             _muteImage.SetActive(true);
-            // Sound is silenced by deactivating its object, while music is muted instead.
-            _audioSouceObject.SetActive(false);
+            // Sound is muted as music is, so MuteButton can unmute it.
+            _audioSouce.mute = true;
         }
 
         // The conversion gives whether _muteImage exists, not whether it is active.

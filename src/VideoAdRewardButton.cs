@@ -36,10 +36,11 @@ public class VideoAdRewardButton : MonoBehaviour, IPointerClickHandler
             totalMoney += gameManager.CurrentMissionInfo._objective3Prize;
         }
 
-        // With no stars earned the button hides itself, but the ad below is still requested.
+        // With no stars earned the button hides itself and no ad is requested.
         if (totalMoney == 0)
         {
             gameObject.SetActive(false);
+            return;
         }
 
         WelbeVel.Singleton<VideoAdHandler>.instance.ShowAdvertisement(() =>

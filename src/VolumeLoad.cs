@@ -10,7 +10,7 @@ public class VolumeLoad : MonoBehaviour
 
         if(transform.name== "Music slider")
         {
-            GetComponent<Slider>().value = PlayerPrefs.GetFloat("Music", 1);
+            GetComponent<Slider>().value = PlayerPrefsHelper.GetMusicVolume();
         }
         if (transform.name == "Sound slider")
         {

@@ -93,23 +93,26 @@ public class AchievementTests : GameTest
     {
         PlayMission(1);
         var info = Manager.GetComponent<AchievementInfoManager>().Infos[4];
-        var unearned = OpenAchievementsMenu(Manager.GetComponent<AchievementInfoManager>().Infos[0]);
-        Assert.False(unearned.interactable);
-        Assert.Equal("Claim", unearned.GetComponentInChildren<Text>().text);
-
+        info._money = 700;
         Find<CuriousAchievement>().OnButtonPressed();
         PassWaypoints();
         Manager.GoToHangar();
         Engine.Run(0.1f);
+        var unearned = OpenAchievementsMenu(Manager.GetComponent<AchievementInfoManager>().Infos[0]);
+        Assert.False(unearned.interactable);
+        Assert.Equal("Claim", unearned.GetComponentInChildren<Text>().text);
+        Assert.Equal(2 / 24f, unearned.transform.parent.GetComponent<AchievementMenuItem>()._progress.value, 3);
+
         var claim = OpenAchievementsMenu(info);
         Assert.True(claim.interactable);
         Assert.Equal("Claim", claim.GetComponentInChildren<Text>().text);
         Assert.Equal(1, claim.transform.parent.GetComponent<AchievementMenuItem>()._progress.value);
-        Assert.Contains("AchievementClaimed Curious", AnalyticEvents.Sent);
+        Assert.DoesNotContain("AchievementClaimed Curious", AnalyticEvents.Sent);
 
         int gold = Gold.Amount;
         claim.onClick.Invoke();
-        Assert.Equal(gold + 1000, Gold.Amount);
+        Assert.Equal(gold + 700, Gold.Amount);
+        Assert.Single(AnalyticEvents.Sent, "AchievementClaimed Curious");
         Assert.False(claim.interactable);
         Assert.Equal("Claimed", claim.GetComponentInChildren<Text>().text);
         Assert.Equal(2, PlayerPrefs.GetInt("AchievementCurious"));

@@ -141,6 +141,8 @@ public class MissionTests : GameTest
         Assert.False(zones[0].gameObject.activeSelf);
         Assert.False(GameObject.Find("Charge 1") != null);
         Assert.False(missions._winScreen.gameObject.activeSelf);
+        Engine.Run(1.1f);
+        Assert.Equal("DropOff0_2", Assert.Single(Find<Radar>().GetComponentsInChildren<Blip>()).MarkID);
 
         Find<WaterGun>().DropWater();
         Enter(zones[1], Find<Cargo>());

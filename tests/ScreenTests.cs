@@ -4,21 +4,28 @@ using Xunit;
 
 public class ScreenTests : GameTest
 {
+    static MuteButton MuteButton(AudioSource source, bool isMusic)
+    {
+        var mute = Scenes.Object("Mute " + source.name, null, false).AddComponent<MuteButton>();
+        Scenes.Set(mute, "_muteImage", Scenes.Object("Muted", null, false));
+        Scenes.Set(mute, "_audioSources", new[] { source });
+        Scenes.Set(mute, "_isMusic", isMusic);
+        mute.gameObject.SetActive(true);
+        return mute;
+    }
+
     [Fact]
     public void AudioSettingsAreSavedAndAppliedAtStart()
     {
         var music = Scenes.Add<AudioSource>("Music");
         var sound = Scenes.Add<AudioSource>("Sound");
-        var mute = Scenes.Object("Mute music", null, false).AddComponent<MuteButton>();
-        Scenes.Set(mute, "_muteImage", Scenes.Object("Muted", null, false));
-        Scenes.Set(mute, "_audioSources", new[] { music });
-        Scenes.Set(mute, "_isMusic", true);
-        mute.gameObject.SetActive(true);
+        var mute = MuteButton(music, true);
         Assert.False(music.mute);
         mute.OnClick();
         Assert.True(music.mute);
         Assert.True(GameObject.Find("Muted").activeSelf);
         Assert.False(PlayerPrefsHelper.GetSoundMute());
+        MuteButton(sound, false).OnClick();
         var slider = Scenes.Add<Slider>("Sound slider").gameObject.AddComponent<VolumeSlider>();
         Scenes.Set(slider, "_audioSources", new[] { sound });
         Engine.Frame();
@@ -32,6 +39,11 @@ public class ScreenTests : GameTest
         load._muteImage = Scenes.Object("Muted", null, false);
         var initialized = Scenes.Object("Sound", null, false).AddComponent<AudioInitializer>();
         var volume = Scenes.Add<Slider>("Sound slider").gameObject.AddComponent<VolumeLoad>();
+        var musicVolume = Scenes.Add<Slider>("Music slider").gameObject.AddComponent<VolumeLoad>();
+        var soundLoad = Scenes.Add<MuteLoad>("Sound load");
+        soundLoad._audioSouce = initialized.GetComponent<AudioSource>();
+        soundLoad._audioSouceObject = initialized.gameObject;
+        soundLoad._muteImage = Scenes.Object("Sound muted", null, false);
         var music2 = Scenes.Object("Music player", null, false).AddComponent<AudioInitializer>();
         Scenes.Set(music2, "_isMusic", true);
         music2.gameObject.SetActive(true);
@@ -40,10 +52,14 @@ public class ScreenTests : GameTest
         Assert.True(load._audioSouce.mute);
         Assert.True(load._muteImage.activeSelf);
         Assert.Equal(0.3f, initialized.GetComponent<AudioSource>().volume);
-        Assert.False(initialized.GetComponent<AudioSource>().mute);
+        Assert.True(initialized.GetComponent<AudioSource>().mute);
         Assert.True(music2.GetComponent<AudioSource>().mute);
         Assert.Equal(0.5f, music2.GetComponent<AudioSource>().volume);
         Assert.Equal(0.3f, volume.GetComponent<Slider>().value);
+        Assert.Equal(0.5f, musicVolume.GetComponent<Slider>().value);
+        MuteButton(soundLoad._audioSouce, false).OnClick();
+        Assert.True(initialized.gameObject.activeSelf);
+        Assert.False(initialized.GetComponent<AudioSource>().mute);
     }
 
     static PopupActivator Popups()
@@ -130,10 +146,15 @@ public class ScreenTests : GameTest
     public void VideoAdsRewardOrRestartAndAdsCanBeDisabled()
     {
         var missions = PlayMission(1);
-        PassWaypoints();
         var reward = Scenes.Add<VideoAdRewardButton>("Reward");
+        reward.OnPointerClick(null);
+        Assert.False(reward.gameObject.activeSelf);
+        Assert.Equal(0, WelbeVel.Singleton<VideoAdHandler>.instance.Requested);
+        PassWaypoints();
+        reward.gameObject.SetActive(true);
         reward.missionInfoScreen = missions._winScreen;
         reward.OnPointerClick(null);
+        Assert.Equal(1, WelbeVel.Singleton<VideoAdHandler>.instance.Requested);
         Assert.Equal(360, Gold.Amount);
         Assert.False(reward.gameObject.activeSelf);
         Engine.Run(1.1f);

@@ -1,5 +1,5 @@
 // Stand-ins for the ad services: vg_interstitial (an interstitial ad, never loading here) and
-// VideoAdHandler (rewarded video). No ad is shown; the video counts as watched at once.
+// VideoAdHandler (rewarded video). No ad is shown; each request counts as watched at once.
 using System;
 using UnityEngine;
 
@@ -10,8 +10,11 @@ public class vg_interstitial : MonoBehaviour
 
 public class VideoAdHandler : MonoBehaviour
 {
+    public int Requested { get; private set; }
+
     public void ShowAdvertisement(Action onFinished)
     {
+        Requested++;
         Debug.Log("Video ad: none shown, reported as watched");
         onFinished();
     }
