@@ -130,12 +130,14 @@ public class ControlTests : GameTest
         player.transform.position = new Vector3(10, 0, 0);
         var particles = Scenes.Add<StarParticles>("Star particles");
         var upright = Scenes.Add<RotationFix>("Upright");
+        upright.transform.rotation = Quaternion.Euler(30, 45, 0);
         var beacon = Scenes.Add<MeshRenderer>("Beacon");
         beacon.sharedMaterial = new Material();
         beacon.gameObject.AddComponent<AnimateBeaconTexture>();
         Engine.Run(1);
         Assert.Equal(90, particles.transform.eulerAngles.y, 2);
         Assert.Equal(90, upright.transform.eulerAngles.x, 0);
+        Assert.Equal(45, upright.transform.eulerAngles.y, 1);
         Assert.Equal(1, beacon.sharedMaterial.mainTextureOffset.y, 2);
         Engine.Quit();
         Assert.Equal(0, beacon.sharedMaterial.mainTextureOffset.y);

@@ -122,7 +122,14 @@ namespace UnityEngine
         {
             get
             {
-                float ex = MathF.Asin(Mathf.Clamp(2 * (w * x - y * z), -1, 1));
+                float sx = 2 * (w * x - y * z);
+                float ex = MathF.Asin(Mathf.Clamp(sx, -1, 1));
+                if (MathF.Abs(sx) > 0.9999f)
+                {
+                    // At the poles y and z turn about one axis: all of the turn goes to y, z is 0.
+                    float heading = MathF.Atan2(MathF.Sign(sx) * (x * y - w * z), MathF.Sign(sx) * (y * z + w * x));
+                    return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(heading * Mathf.Rad2Deg), 0);
+                }
                 float ey = MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
                 float ez = MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
                 return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
