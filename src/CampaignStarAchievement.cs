@@ -26,8 +26,9 @@ public class CampaignStarAchievement : Achievement
             // for each mission
             for (int i = 0; i < 8; i++)
             {
-                // Missions are read region by region, eight each: region 2, mission 3 is index 19.
-                int index = r * 8 + i;
+                // Missions are read region by region, eight each, after free flight at index 0:
+                // region 2, mission 3 is index 20.
+                int index = r * 8 + i + 1;
                 int id = missionInfoMan._missionInfos[index]._id;
                 // for each star
                 for( int star = 0; star < 3; star++)

@@ -1,29 +1,25 @@
 using UnityEngine;
 
 /// <summary>
-/// Records the squared distances the vehicle travels between physics steps
+/// Records the distance the vehicle travels between physics steps
 /// in units unity uses i.e. meters
 /// </summary>
 public class DistanceRecorder : MonoBehaviour
 {
-    private float _totalSquaredDistance;
-    private Vector3 _lastPosition = Vector3.zero;
+    private float _totalDistance;
+    private Vector3? _lastPosition;
 
-    public float TotalSquaredDistance
+    public float TotalDistance
     {
-        get { return _totalSquaredDistance; }
-    }
-
-    void Start()
-    {
-        // Starts from the spawn position so the first step doesn't count a jump from the origin.
-        _lastPosition = transform.position;
+        get { return _totalDistance; }
     }
 
     void FixedUpdate()
     {
-        // Sums per-step squared lengths: two 1 m steps add 2, not the 4 of a squared 2 m.
-        _totalSquaredDistance += (transform.position - _lastPosition).sqrMagnitude;
+        // Starts from the first physics step, which comes after the mission's spawn teleport, so
+        // the jump to the spawn point adds nothing.
+        if (_lastPosition.HasValue)
+            _totalDistance += Vector3.Distance(transform.position, _lastPosition.Value);
         _lastPosition = transform.position;
     }
 }

@@ -4,7 +4,6 @@ using UnityEngine;
 public class FlyerAchievement : Achievement
 {
     private const float _maxDistance = 1000f;
-    private const float _maxDistanceSquared = 1000000f;
 
     [SerializeField]
     private DistanceRecorder _recorder;
@@ -17,8 +16,8 @@ public class FlyerAchievement : Achievement
             return;
         }
 
-        // Ratio against 1000 squared; a squared total of 250000 adds 0.25.
-        float progress = _recorder.TotalSquaredDistance / _maxDistanceSquared;
+        // Ratio against 1000 m; 250 m flown adds 0.25.
+        float progress = _recorder.TotalDistance / _maxDistance;
 
         _info._progress += progress;
 

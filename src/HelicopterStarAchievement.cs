@@ -3,8 +3,8 @@ using UnityEngine;
 public class HelicopterStarAchievement : Achievement
 {
     /// <summary>
-    /// Share of all 120 stars (40 missions x 3); 60 stars gives 0.5. Needs at least 40 mission
-    /// infos.
+    /// Share of all 120 stars (40 missions x 3); 60 stars gives 0.5. Needs at least 41 mission
+    /// infos, free flight first.
     /// </summary>
     public override void UpdateProgress()
     {
@@ -21,7 +21,7 @@ public class HelicopterStarAchievement : Achievement
         // for each mission
         for (int i = 0; i < 40; i++)
         {
-            int id = missionInfoMan._missionInfos[i]._id;
+            int id = missionInfoMan._missionInfos[i + 1]._id;
 
             // for each star
             for (int star = 0; star < 3; star++)

@@ -123,8 +123,8 @@ public class Mission : MonoBehaviour
 			if(!gameManager.DidRestart)
 				gameManager.GetProgress().UnlockStar(gameManager.CurrentMission, 2);
 
-            // Gold paid now covers only stars 0 and 2; star 1 is paid by Star on pickup.
-            gameManager.GetComponent<Gold>().Add(gameManager.CurrentMissionInfo._objective1Prize + gameManager.CurrentMissionInfo._objective3Prize);
+            // Gold paid now covers star 0 and, when earned, star 2; star 1 is paid by Star on pickup.
+            gameManager.GetComponent<Gold>().Add(gameManager.CurrentMissionInfo._objective1Prize + (gameManager.DidRestart ? 0 : gameManager.CurrentMissionInfo._objective3Prize));
 
 			gameManager.Victories++;
 

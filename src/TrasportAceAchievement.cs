@@ -4,7 +4,7 @@ using UnityEngine;
 public class TrasportAceAchievement : Achievement
 {
     /// <summary>
-    /// Set by other code during the mission.
+    /// Counted by GroundDetection at each landing of the mission.
     /// </summary>
     [HideInInspector]
     public int timesLanded;

@@ -11,7 +11,7 @@ public class AchievementTests : GameTest
     {
         Load("Menu");
         var progress = Manager.GetProgress();
-        for (int id = 1; id <= 6; id++)
+        foreach (int id in new[] { 1, 2, 3, 4, 5, 6, 8, 40 })
         {
             progress.UnlockStar(id, 0);
         }
@@ -55,7 +55,7 @@ public class AchievementTests : GameTest
         ((CuriousAchievement)achievements[4]).OnButtonPressed();
         holder.GetComponent<AchievementManager>().OnMissionEnd();
 
-        var expected = new[] { 7 / 24f, 1, 1, 0.1f, 1, 0.01f, 7 / 120f, 0.6668f, 0.005f, 1, 1, 1 };
+        var expected = new[] { 8 / 24f, 1, 1, 0.1f, 1, 0.1f, 9 / 120f, 0.6668f, 0.005f, 1, 1, 1 };
         for (int i = 0; i < expected.Length; i++)
         {
             Assert.Equal(expected[i], Progress(Scenes.AchievementTitles[i]), 3);

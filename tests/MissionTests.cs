@@ -17,7 +17,20 @@ public class MissionTests : GameTest
     [Fact]
     public void AWonMissionPaysStarsGoldAndVictoryAndShowsTheWinScreen()
     {
-        var missions = PlayMission(1);
+        var missions = PlayMission(1, parent =>
+        {
+            var mission = Scenes.WaypointMission(parent, new Vector3(0, 20, 100));
+            mission.GetComponent<Mission>()._spawnPoint.position = new Vector3(0, 0, 150);
+            return mission;
+        });
+        // Touching down on spawn, then three landings.
+        Find<TrasportAceAchievement>().RescueMissions.Add(Find<ConditionWaypoints>());
+        var ground = Scenes.Add<BoxCollider>("Ground");
+        for (int i = 0; i < 4; i++)
+        {
+            Body.gameObject.SendMessage("OnCollisionEnter", new Collision(ground));
+            Body.gameObject.SendMessage("OnCollisionExit", new Collision(ground));
+        }
         PassWaypoints();
 
         var progress = Manager.GetProgress();
@@ -30,6 +43,8 @@ public class MissionTests : GameTest
         Assert.False(missions._missions[1].activeSelf);
         Assert.Contains("Mission Mission 1 Ended won", AnalyticEvents.Sent);
         Assert.Equal(0.6668f, Progress("Mission stars"), 3);
+        Assert.Equal(0, Progress("Transport ace"));
+        Assert.Equal(0, Progress("Flyer"));
 
         // The prize counts up while the game is paused.
         var screen = missions._winScreen;
@@ -48,6 +63,7 @@ public class MissionTests : GameTest
         PassWaypoints();
         Assert.True(Manager.GetProgress().IsStarUnlocked(1, 0));
         Assert.False(Manager.GetProgress().IsStarUnlocked(1, 2));
+        Assert.Equal(100, Gold.Amount);
         Engine.Run(1.1f);
         Assert.Equal("100", Find<MissionManager>()._winScreen._totalPrize.text);
     }
