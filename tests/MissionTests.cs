@@ -132,7 +132,6 @@ public class MissionTests : GameTest
         mission.gameObject.AddComponent<DropCargoMissionSetup>()._dropButton = Scenes.Object("Drop button", null, false);
         mission.gameObject.AddComponent<FirefightMissionSetup>()._waterDropButton = Scenes.Object("Water button", null, false);
         var zone = Scenes.Add<CargoTrigger>("Drop zone", mission.transform);
-        zone.ID = 1;
         condition._triggers = new[] { zone, Scenes.Add<CargoTriggerOnce>("Cargo only zone", mission.transform) };
         condition._triggers[1].gameObject.AddComponent<CrashTrigger>();
         condition._targetAmount = target;
