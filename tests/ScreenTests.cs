@@ -42,7 +42,6 @@ public class ScreenTests : GameTest
         var musicVolume = Scenes.Add<Slider>("Music slider").gameObject.AddComponent<VolumeLoad>();
         var soundLoad = Scenes.Add<MuteLoad>("Sound load");
         soundLoad._audioSouce = initialized.GetComponent<AudioSource>();
-        soundLoad._audioSouceObject = initialized.gameObject;
         soundLoad._muteImage = Scenes.Object("Sound muted", null, false);
         var music2 = Scenes.Object("Music player", null, false).AddComponent<AudioInitializer>();
         Scenes.Set(music2, "_isMusic", true);
