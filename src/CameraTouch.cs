@@ -49,6 +49,8 @@ public class CameraTouch : MonoBehaviour, IDragHandler, IPointerDownHandler, IPo
 
         //Hacer el rotado
         CamTarget.transform.rotation *= Quaternion.Inverse(Quaternion.Euler(_rotationX, -delta.x, 0));
+        // Each drag step turns the camera once; a finger held still turns it no further.
+        delta = Vector2.zero;
     }
 
     public void OnDrag(PointerEventData eventData)

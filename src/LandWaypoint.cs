@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Fires each frame after any collider stays in the trigger.
+/// Fires the frame after something stays in the trigger while the aircraft that entered it is slower than the speed threshold.
 /// </summary>
 public class LandWaypoint : MissionWaypoint
 {
@@ -19,7 +19,8 @@ public class LandWaypoint : MissionWaypoint
     private void OnTriggerStay(Collider other)
     {
         // Stay only sets a flag; the event and sound run next in Update.
-        _pleaseUnityDontCrash = true;
+        if (_rigidbody != null && _rigidbody.velocity.sqrMagnitude < _sqrSpeedThreshold)
+            _pleaseUnityDontCrash = true;
     }
 
 	private void Update()

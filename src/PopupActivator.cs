@@ -11,7 +11,7 @@ public class PopupActivator : MonoBehaviour
     public GameObject _videoPopup;
 
     /// <summary>
-    /// The flag is static, so across scene loads at most one parity-based popup is shown per run.
+    /// The flag is static, so across scene loads at most one popup is shown per run, beside the rate screen forced by victories.
     /// </summary>
     static bool _poupShown = false;
 
@@ -31,11 +31,12 @@ public class PopupActivator : MonoBehaviour
             return;
         }
 
-        // Every third victory forces the rate screen, ignoring the flag, and resets the counter.
+        // Every third victory forces the rate screen, ignoring the flag but setting it, and resets the counter.
         if (gameManager.Victories >= _showScreenEveryXVictories)
         {
             gameManager.Victories = 0;
             _rateUsScreen.SetActive(true);
+            _poupShown = true;
             return;
         }
         else

@@ -11,20 +11,33 @@ public class RestorePurchases : MonoBehaviour, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
         iCloudGameSaving.LoadData();
-        iCloudGameSaving.OnLoadedDataCompleted += () =>
+        // Each handler is subscribed once, however often the button is tapped.
+        iCloudGameSaving.OnLoadedDataCompleted -= OnRestored;
+        iCloudGameSaving.OnLoadedDataCompleted += OnRestored;
+        iCloudGameSaving.OnFaildLoadedData -= OnRestoreFailed;
+        iCloudGameSaving.OnFaildLoadedData += OnRestoreFailed;
+    }
+
+    private void OnRestored()
+    {
+        if (RestoreGameDataFromCloud != null)
         {
-            if (RestoreGameDataFromCloud != null)
-            {
-                RestoreGameDataFromCloud.Invoke();
-            }
-        };
-        iCloudGameSaving.OnFaildLoadedData += () =>
+            RestoreGameDataFromCloud.Invoke();
+        }
+    }
+
+    private void OnRestoreFailed()
+    {
+        if (FailedRestoreDataFromCloud != null)
         {
-            if (FailedRestoreDataFromCloud != null)
-            {
-                FailedRestoreDataFromCloud.Invoke();
-            }
-        };
+            FailedRestoreDataFromCloud.Invoke();
+        }
+    }
+
+    private void OnDestroy()
+    {
+        iCloudGameSaving.OnLoadedDataCompleted -= OnRestored;
+        iCloudGameSaving.OnFaildLoadedData -= OnRestoreFailed;
     }
     private void Awake()
     {

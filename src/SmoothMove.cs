@@ -34,8 +34,11 @@ public class SmoothMove : MonoBehaviour
         // parent has no offset.
         transform.localPosition = Vector3.SmoothDamp(transform.localPosition, pivot.position, ref _positionVelocity, _smoothTime);
 
-        // Euler angles are damped per axis, so a turn across 0/360 goes the long way round.
-        Vector3 rotation = Vector3.SmoothDamp(transform.localRotation.eulerAngles, pivot.rotation.eulerAngles, ref _rotationVelocity, _smoothTime);
+        // Euler angles are damped per axis toward the nearest equal angle, so a turn across 0/360 goes the short way.
+        Vector3 current = transform.localRotation.eulerAngles;
+        Vector3 target = pivot.rotation.eulerAngles;
+        target = current + new Vector3(Mathf.DeltaAngle(current.x, target.x), Mathf.DeltaAngle(current.y, target.y), Mathf.DeltaAngle(current.z, target.z));
+        Vector3 rotation = Vector3.SmoothDamp(current, target, ref _rotationVelocity, _smoothTime);
         transform.localRotation = Quaternion.Euler(rotation);
     }
 }

@@ -107,6 +107,8 @@ public class ControlTests : GameTest
         touch.OnDrag(new PointerEventData { delta = new Vector2(10, 0) });
         Engine.Frame();
         Assert.Equal(2, follow.transform.eulerAngles.y, 2);
+        Engine.Frame();
+        Assert.Equal(2, follow.transform.eulerAngles.y, 2);
         touch.OnPointerUp(null);
         Engine.Run(0.9f);
         Assert.False(follow.enabled);

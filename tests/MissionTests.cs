@@ -110,9 +110,17 @@ public class MissionTests : GameTest
         Engine.Run(1.1f);
         Assert.Equal("Waypoint_0_1", Assert.Single(radar.GetComponentsInChildren<Blip>()).MarkID);
 
-        // A land waypoint is reached on the frame after something stays in it.
-        waypoints[1].gameObject.SendMessage("OnTriggerStay", Body.GetComponent<Collider>());
-        Engine.Frame();
+        // A land waypoint is reached on the frame after the helicopter stays in it slower than 5 m/s.
+        Enter(waypoints[1], Body);
+        var stay = (Vector3 velocity) =>
+        {
+            Body.GetComponentInParent<Rigidbody>().velocity = velocity;
+            waypoints[1].gameObject.SendMessage("OnTriggerStay", Body.GetComponent<Collider>());
+            Engine.Frame();
+        };
+        stay(new Vector3(0, 0, 10));
+        Assert.False(waypoints[2].gameObject.activeSelf);
+        stay(Vector3.zero);
         Assert.Equal(1, GameObject.Find("NotificationWaypoint").GetComponent<AudioSource>().PlayCount);
         Assert.True(waypoints[2].gameObject.activeSelf);
 

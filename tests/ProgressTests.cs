@@ -93,6 +93,28 @@ public class ProgressTests : GameTest
         Load("Menu");
         Engine.Run(0.1f);
         Assert.Equal(300, iCloudGameSaving.GetInt("gold", 0));
+        iCloudGameSaving.SetString("name", "José");
+        Assert.Equal("José", iCloudGameSaving.GetString("name", ""));
+
+        // Gold saved before the cloud has answered reaches the cloud once it answers.
+        Restart();
+        Load("Menu");
+        Gold.Add(100);
+        Engine.Run(0.1f);
+        Restart();
+        File.Delete(local);
+        Load("Menu");
+        Engine.Run(0.1f);
+        Assert.Equal(400, iCloudGameSaving.GetInt("gold", 0));
+
+        // A cleared save stays cleared on the next save.
+        iCloudGameSaving.ClearSaveData();
+        iCloudGameSaving.SaveData();
+        Engine.Run(0.1f);
+        Restart();
+        Load("Menu");
+        Engine.Run(0.1f);
+        Assert.False(iCloudGameSaving.ContainsKey("gold"));
     }
 
     static RestorePurchases RestoreButton(System.Action failed)
@@ -110,10 +132,13 @@ public class ProgressTests : GameTest
     public void RestoreTakesTheGoldFromTheCloudOrReportsAFailure()
     {
         Load("Menu");
-        bool failed = false;
-        RestoreButton(() => failed = true).OnPointerClick(null);
+        int failed = 0;
+        var button = RestoreButton(() => failed++);
+        button.OnPointerClick(null);
         Engine.Run(0.1f);
-        Assert.True(failed);
+        button.OnPointerClick(null);
+        Engine.Run(0.1f);
+        Assert.Equal(2, failed);
 
         Gold.Add(500);
         Engine.Run(0.1f);
@@ -124,10 +149,10 @@ public class ProgressTests : GameTest
         File.Delete(Path.Combine(SaveFolder, "PlayerPrefs.txt"));
         Load("Menu");
         Assert.Equal(0, Gold.Amount);
-        failed = false;
-        RestoreButton(() => failed = true).OnPointerClick(null);
+        failed = 0;
+        RestoreButton(() => failed++).OnPointerClick(null);
         Engine.Run(0.1f);
-        Assert.False(failed);
+        Assert.Equal(0, failed);
         Assert.Equal(500, Gold.Amount);
         Assert.Equal(500, PlayerPrefsHelper.GetGold());
     }

@@ -109,6 +109,14 @@ public class ScreenTests : GameTest
             Assert.Equal(i == 0, video._videoPopup.activeSelf);
         }
 
+        // Forced by victories on an odd launch, the rate popup comes alone.
+        Restart();
+        Load("Menu");
+        Manager.Victories = 3;
+        popups = Popups();
+        Assert.True(popups._rateUsScreen.activeSelf);
+        Assert.False(popups._videoPopup.activeSelf);
+
         // Once rated, no rate popup.
         Scenes.Add<RateUsButton>("Rate").RateGame();
         Assert.Equal("market://details?id=" + Application.bundleIdentifier, Application.OpenedURLs[^1]);

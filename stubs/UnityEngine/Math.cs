@@ -167,6 +167,15 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)MathF.Round(f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
+        /// <summary>
+        /// The shortest turn from current to target, in (-180, 180].
+        /// </summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = (target - current) % 360;
+            return delta > 180 ? delta - 360 : delta <= -180 ? delta + 360 : delta;
+        }
+
         public static float InverseLerp(float a, float b, float value) => a == b ? 0 : Clamp01((value - a) / (b - a));
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using UnityEngine;
@@ -40,6 +41,24 @@ namespace WelbeVel.iCloud
             Float,
             Int,
             String
+        }
+
+        /// <summary>
+        /// Lets only the save's own types, and this game's, be read back; any other type named in the bytes is refused.
+        /// </summary>
+        protected class SaveDataBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type != null && (type.Assembly == typeof(DataInfo).Assembly || type == typeof(Dictionary<string, DataInfo>)
+                    || type == typeof(KeyValuePair<string, DataInfo>)
+                    || (type.Assembly == typeof(string).Assembly && typeof(IEqualityComparer<string>).IsAssignableFrom(type))))
+                {
+                    return type;
+                }
+                throw new SerializationException("Not a save data type: " + typeName);
+            }
         }
 
         protected override void Awake()
@@ -92,6 +111,11 @@ namespace WelbeVel.iCloud
                     OnFaildLoadedData();
                 }
                 dataLoaded = true;
+                if (loadAndSave)
+                {
+                    loadAndSave = false;
+                    SaveData();
+                }
                 return;
             }
             GK_SavedGame savedGame = data.SavedGames.Find(a => a.Name == "GameSaveData");
@@ -107,13 +131,19 @@ namespace WelbeVel.iCloud
                 {
                     OnFaildLoadedData();
                 }
+                if (loadAndSave)
+                {
+                    loadAndSave = false;
+                    SaveData();
+                }
             }
         }
 
         protected void SaveDataLoaded(GK_SaveDataLoaded data)
         {
             remoteData = ByteArrayToObject<Dictionary<string, DataInfo>>(data.SavedGame.Data) ?? localdata ?? new Dictionary<string, DataInfo>();
-            if (loadAndSave && dataLoaded)
+            dataLoaded = true;
+            if (loadAndSave)
             {
                 loadAndSave = false;
                 SaveData();
@@ -123,7 +153,6 @@ namespace WelbeVel.iCloud
                 MergeDictionary(remoteData, ref localdata);
             }
 
-            dataLoaded = true;
             if (OnLoadedDataCompleted != null)
             {
                 OnLoadedDataCompleted();
@@ -150,6 +179,9 @@ namespace WelbeVel.iCloud
 
         public static void ClearSaveData()
         {
+            instance.localdata.Clear();
+            instance.remoteData.Clear();
+            instance.SaveGameDataToFile();
             ISN_GameSaves.Instance.SaveGame(ObjectToByteArray(new Dictionary<string, DataInfo>()), "GameSaveData");
         }
 
@@ -180,7 +212,7 @@ namespace WelbeVel.iCloud
 
         public static void SetString(string key, string Value)
         {
-            SetData(key, Encoding.ASCII.GetBytes(Value), DataType.String);
+            SetData(key, Encoding.UTF8.GetBytes(Value), DataType.String);
         }
 
         public static void SetObject(string key, System.Object Value)
@@ -256,7 +288,7 @@ namespace WelbeVel.iCloud
                     var dv = instance.localdata[key];
                     if (dv.DataType == DataType.String)
                     {
-                        return Encoding.ASCII.GetString(dv.value);
+                        return Encoding.UTF8.GetString(dv.value);
                     }
 
                 }
@@ -333,6 +365,7 @@ namespace WelbeVel.iCloud
             {
                 MemoryStream memStream = new MemoryStream();
                 BinaryFormatter binForm = new BinaryFormatter();
+                binForm.Binder = new SaveDataBinder();
                 memStream.Write(arrBytes, 0, arrBytes.Length);
                 memStream.Seek(0, SeekOrigin.Begin);
                 System.Object obj = (System.Object)binForm.Deserialize(memStream);
@@ -353,10 +386,13 @@ namespace WelbeVel.iCloud
             {
                 try
                 {
-                    FileStream file = File.Open(Application.persistentDataPath + "/" + saveFileName, FileMode.Open);
-                    BinaryFormatter bf = new BinaryFormatter();
-                    this.localdata = (Dictionary<string, DataInfo>)bf.Deserialize(file) ?? localdata ?? new Dictionary<string, DataInfo>();
-                    file.Close();
+                    using (FileStream file = File.Open(Application.persistentDataPath + "/" + saveFileName, FileMode.Open))
+                    {
+                        BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new SaveDataBinder();
+                        this.localdata = (Dictionary<string, DataInfo>)bf.Deserialize(file) ?? localdata ?? new Dictionary<string, DataInfo>();
+                        file.Close();
+                    }
                 }
                 catch
                 {
