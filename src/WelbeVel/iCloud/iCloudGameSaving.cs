@@ -143,7 +143,7 @@ namespace WelbeVel.iCloud
         {
             remoteData = ByteArrayToObject<Dictionary<string, DataInfo>>(data.SavedGame.Data) ?? localdata ?? new Dictionary<string, DataInfo>();
             dataLoaded = true;
-            if (loadAndSave)
+            if (loadAndSave && dataLoaded)
             {
                 loadAndSave = false;
                 SaveData();
