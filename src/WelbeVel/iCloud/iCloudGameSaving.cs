@@ -368,8 +368,7 @@ namespace WelbeVel.iCloud
                 binForm.Binder = new SaveDataBinder();
                 memStream.Write(arrBytes, 0, arrBytes.Length);
                 memStream.Seek(0, SeekOrigin.Begin);
-                System.Object obj = (System.Object)binForm.Deserialize(memStream);
-                return (obj);
+                return binForm.Deserialize(memStream);
             }
             catch
             {
