@@ -165,7 +165,7 @@ public static class PlayerPrefsHelper
 
     public static bool GetSoundMute()
     {
-        return PlayerPrefs.GetInt(_soundMuteTag) != 0 ? true : false;
+        return PlayerPrefs.GetInt(_soundMuteTag) != 0;
     }
 
     public static void SetSoundMute(bool mute)
@@ -177,7 +177,7 @@ public static class PlayerPrefsHelper
 
     public static bool GetMusicMute()
     {
-        return PlayerPrefs.GetInt(_musicMuteTag) != 0 ? true : false;
+        return PlayerPrefs.GetInt(_musicMuteTag) != 0;
     }
 
     public static void SetMusicMute(bool mute)
@@ -188,7 +188,7 @@ public static class PlayerPrefsHelper
 
     public static float GetAchievementProgress(string name)
     {
-        return PlayerPrefs.GetFloat(_progressTag + name, PlayerPrefs.GetFloat(_progressTag + name));
+        return PlayerPrefs.GetFloat(_progressTag + name);
     }
 
     public static void SetAchievementProgress(string name, float progress)
