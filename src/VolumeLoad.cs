@@ -14,7 +14,7 @@ public class VolumeLoad : MonoBehaviour
         }
         if (transform.name == "Sound slider")
         {
-            GetComponent<Slider>().value = PlayerPrefs.GetFloat("Sound", 1 );
+            GetComponent<Slider>().value = PlayerPrefsHelper.GetSoundVolume();
         }
     }
 
