@@ -17,7 +17,6 @@ public class TrasportAceAchievement : Achievement
             return;
         }
 
-        ConditionWaypoints cwayp = FindObjectOfType<ConditionWaypoints>();
         // Completes when any listed rescue mission is active and the player landed at most twice.
         for (int i = 0; i < RescueMissions.Count; i++)
         {

@@ -16,7 +16,6 @@ public class WaypointAceAchievement : Achievement
             return;
         }
 
-        ConditionWaypoints cwayp = FindObjectOfType<ConditionWaypoints>();
         for (int i = 0; i < WaypointMissions.Count; i++)
         {
             if (WaypointMissions[i].isActiveAndEnabled)
